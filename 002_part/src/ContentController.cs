@@ -16,6 +16,11 @@ public class ContentController : MonoBehaviour
     {
         birdButtonList = new List<GameObject>();
         contentPanel = GetComponent<Transform>();
+        foreach (Transform option in contentPanel)
+        {
+            option.GetComponent<Option>().updateBirdIndex(birdButtonList.Count);
+            birdButtonList.Add(option.gameObject);
+        }
         uiCanvas = GameObject.Find("IAPUI");
         hlg = GetComponent<HorizontalLayoutGroup>();
         hlg.padding.left = (int)uiCanvas.GetComponent<RectTransform>().rect.width / 3;
