@@ -250,17 +250,17 @@ public static class Scenes
 
         GameObject revive = ui("Revive", canvas, 500, 150, -270, -1920);
         text(ui("ReviveText", revive.transform, 500, 100), "Revive (5 eggots)");
-        ReviveUIElement eggRevive = with<ReviveUIElement>(revive, r => r.moveUpTweenEndValue = new Vector2(-270, -250));
+        ReviveUIElement eggRevive = with<ReviveUIElement>(revive, r => { r.moveUpTweenEndValue = new Vector2(-270, -250); r.moveDownTweenEndValue = new Vector2(-270, -1920); });
         button(revive, () => eggRevive.reviveCondition(1f));
 
         GameObject adRevive = ui("AdRevive", canvas, 500, 150, 270, -1920);
         text(ui("ReviveText", adRevive.transform, 500, 100), "Revive (Watch an ad!)");
-        ReviveUIAdElement adElement = with<ReviveUIAdElement>(adRevive, r => r.moveUpTweenEndValue = new Vector2(270, -250));
+        ReviveUIAdElement adElement = with<ReviveUIAdElement>(adRevive, r => { r.moveUpTweenEndValue = new Vector2(270, -250); r.moveDownTweenEndValue = new Vector2(270, -1920); });
         button(adRevive, () => adElement.reviveCondition(1f));
 
         GameObject menu = ui("ReviveMenu", canvas, 1080, 400, 0, -1920);
         text(ui("ReviveText", menu.transform, 600, 100, 0, 100), "Revive?");
-        ReviveMenuUIElement menuElement = with<ReviveMenuUIElement>(menu, r => r.moveUpTweenEndValue = new Vector2(0, 0));
+        ReviveMenuUIElement menuElement = with<ReviveMenuUIElement>(menu, r => r.moveDownTweenEndValue = new Vector2(0, -1920));
         button(ui("ReviveEggButton", menu.transform, 300, 100, -200, -50), () => menuElement.reviveCondition(1f));
         button(ui("ReviveAdButton", menu.transform, 300, 100, 200, -50), () => menuElement.reviveAdCondition(1f));
 

@@ -1,0 +1,72 @@
+using UnityEngine;
+using Xunit;
+
+public class PrototypeTests : EngineTest
+{
+    public PrototypeTests()
+    {
+        Host.LoadScene("Prototypes");
+        Host.Step();
+    }
+
+    [Fact]
+    public void theKeyboardPrototypeRaisesItsWingsFlapsOnReleaseAndCapsItsSpeed()
+    {
+        GameObject keyboardBird = find("KeyboardBird");
+        Rigidbody2D body = keyboardBird.GetComponent<Rigidbody2D>();
+        Host.KeyDown(KeyCode.Space);
+        Host.Step(10);
+        Assert.Equal(270, find("KeyboardBird/WingLeft").transform.rotation.eulerAngles.z, 1);
+        Assert.Equal(90, find("KeyboardBird/WingRight").transform.rotation.eulerAngles.z, 1);
+        float fall = body.velocity.y;
+        Host.KeyUp(KeyCode.Space);
+        Host.Step(2);
+        Assert.True(body.velocity.y > fall + 4);
+
+        body.velocity = new Vector2(50, 0);
+        body.angularVelocity = -500;
+        Host.Step();
+        Assert.Equal(20, body.velocity.x, 3);
+        Assert.Equal(-200, body.angularVelocity, 1);
+    }
+
+    [Fact]
+    public void theKeyControlledPrototypeFlapsWithAAndD()
+    {
+        Rigidbody2D body = find("CtrlBird").GetComponent<Rigidbody2D>();
+        Host.KeyDown(KeyCode.A);
+        Host.Step(9);
+        Assert.Equal(270, find("CtrlBird/WingLeft").transform.localRotation.eulerAngles.z, 1);
+        Host.KeyUp(KeyCode.A);
+        Host.Step(2);
+        Assert.True(body.angularVelocity < 0);
+        Assert.Equal(0, find("CtrlBird/WingRight").transform.localRotation.eulerAngles.z, 1);
+    }
+
+    [Fact]
+    public void theDebugBirdLogsItsVelocityOnTouchingTheGround()
+    {
+        string written = log(() => Host.Step(100));
+        Assert.Matches(@"bird velocity: \(0\.00, -[0-9.]+\)", written);
+    }
+
+    [Fact]
+    public void clickingTheLeftButtonLogsOnMouseDown()
+    {
+        Assert.Equal("", log(() => { Host.MouseDown(540, 960); Host.Step(); Host.MouseUp(); Host.Step(); }));
+        Assert.Equal("onMouseDown\n", log(() => { Host.MouseDown(60, 1320); Host.Step(); Host.MouseUp(); Host.Step(); }));
+    }
+
+    [Fact]
+    public void theCameraFollowsTheBirdAndWrapsIt()
+    {
+        GameObject bird = DataController.instance.inGameData.bird, camera = find("Camera");
+        bird.transform.position = new Vector3(0, 20, 0);
+        Host.Step(50);
+        Assert.Equal(20, camera.transform.position.y, 1);
+        bird.transform.position = new Vector3(7, 10, 0);
+        Host.Step(50);
+        Assert.Equal(10, camera.transform.position.y, 1);
+        Assert.Equal(-6, bird.transform.position.x, 3);
+    }
+}
