@@ -126,6 +126,8 @@ public static class Scenes
         {
             m.WingLeft = wing("WingLeft", bird.transform, -0.5f);
             m.WingRight = wing("WingRight", bird.transform, 0.5f);
+            m.WingLeft.transform.localRotation = Quaternion.Euler(m.WingSpan);
+            m.WingRight.transform.localRotation = Quaternion.Euler(m.WingSpan * -1);
             m.UpsideDownLowerLimit = 120;
             m.UpsideDownUpperLimit = 240;
         });
@@ -351,7 +353,6 @@ public static class Scenes
         button(ui("YesButton", confirmation.transform, 200, 100, -150, -100), chance.yes);
         button(ui("NoButton", confirmation.transform, 200, 100, 150, -100), chance.no);
         confirmation.SetActive(false);
-        egg.SetActive(false);
 
         GameObject scrollButton = ui("ScrollButton", canvas, 400, 150, -270, -850);
         GameObject eggButton = ui("EggButton", canvas, 400, 150, 270, -850);
