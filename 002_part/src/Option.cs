@@ -54,6 +54,9 @@ public class Option : UIElement
     {
         if (isExpanded)
         {
+            IAP.Purchaser.onNonConsumableSuccess += buy;
+            IAP.Purchaser.onPurchaseFailure += endBuy;
+            IAP.Purchaser.buyBird(birdIndex);
         }
     }
 

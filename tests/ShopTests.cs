@@ -1,0 +1,61 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ShopTests : EngineTest
+{
+    class PaidStore : Billing.IStore
+    {
+        public bool Purchase(string productId) { return true; }
+    }
+
+    static GameObject option(int i) { return find("IAPUI/IAPScroll/Content/Option" + i); }
+
+    public ShopTests()
+    {
+        Host.LoadScene("IAP");
+        Host.Step(20);
+    }
+
+    [Fact]
+    public void theCarouselPadsFromTheCanvasMarksTheSelectionAndExpandsTheCentredOption()
+    {
+        Assert.Equal(360, get<HorizontalLayoutGroup>("Content").padding.left);
+        Assert.Equal(360, get<HorizontalLayoutGroup>("Content").padding.right);
+        Assert.True(option(0).transform.Find("Target").gameObject.activeSelf);
+        get<ContentController>("Content").swapActive(2);
+        Assert.False(option(0).transform.Find("Target").gameObject.activeSelf);
+        Assert.True(option(2).transform.Find("Target").gameObject.activeSelf);
+
+        Assert.Equal(1.2f, option(1).transform.localScale.x, 3);
+        Assert.True(option(1).GetComponent<Button>().interactable);
+        ((RectTransform)find("Content").transform).anchoredPosition = new Vector2(-360, 0);
+        Host.Step(20);
+        Assert.Equal(1, option(1).transform.localScale.x, 3);
+        Assert.False(option(1).GetComponent<Button>().interactable);
+        Assert.Equal(1.2f, option(2).transform.localScale.x, 3);
+    }
+
+    [Fact]
+    public void anUnpaidPurchaseLeavesTheLockAndForgetsTheOption()
+    {
+        press("Option1");
+        Assert.True(option(1).transform.Find("Lock").gameObject.activeSelf);
+        Billing.Store.current = new PaidStore();
+        IAP.Purchaser.buyBird(1);
+        Assert.True(option(1).transform.Find("Lock").gameObject.activeSelf);
+        Assert.False(PlayerPrefs.HasKey("Coins"));
+    }
+
+    [Fact]
+    public void aPaidPurchaseUnlocksTheBirdSavesAndDimsTheButton()
+    {
+        Billing.Store.current = new PaidStore();
+        press("Option1");
+        Assert.False(option(1).transform.Find("Lock").gameObject.activeSelf);
+        Assert.False(option(1).transform.Find("EggPrice").gameObject.activeSelf);
+        Assert.True(PlayerPrefs.HasKey("Coins"));
+        Assert.Equal(0.9f, option(1).GetComponent<Image>().color.a, 3);
+        Assert.Equal(1, option(1).transform.Find("EggPrice").GetComponent<BuyEgg>().birdIndex);
+    }
+}
