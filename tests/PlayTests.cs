@@ -16,6 +16,7 @@ public class PlayTests : EngineTest
             startGame();
             Assert.Equal(1, started);
             Assert.True(get<PlayCamera>("Managers/Camera").enabled && get<HeightScore>("Managers/Camera").enabled);
+            Assert.True(get<DisplayHighScoreEvent>("Managers/Camera").enabled);
             Assert.Equal(camera.transform.position.y, get<HeightScore>("Managers/Camera").startHeightScore);
             Assert.True(get<BoxCollider2D>("PlayerCameraDeathPlane").enabled && get<BoxCollider2D>("PhysicsCameraDeathPlane").enabled);
             Assert.False(bird.GetComponent<TextTutorialGenerator>().enabled);

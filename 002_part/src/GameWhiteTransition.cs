@@ -19,18 +19,24 @@ public class GameWhiteTransition : MonoBehaviour {
     private void OnEnable()
     {
         ReviveMenuUIElement.onReviveTimed += fadeOut;
+        ReviveUIElement.onReviveTimed += fadeOut;
+        ReviveUIAdElement.onReviveAdTimed += fadeOut;
         EnterShop.onEnterShopTimed += fadeIn;
     }
 
     private void OnDisable()
     {
         ReviveMenuUIElement.onReviveTimed -= fadeOut;
+        ReviveUIElement.onReviveTimed -= fadeOut;
+        ReviveUIAdElement.onReviveAdTimed -= fadeOut;
         EnterShop.onEnterShopTimed -= fadeIn;
     }
 
     private void OnDestroy()
     {
         ReviveMenuUIElement.onReviveTimed -= fadeOut;
+        ReviveUIElement.onReviveTimed -= fadeOut;
+        ReviveUIAdElement.onReviveAdTimed -= fadeOut;
         EnterShop.onEnterShopTimed -= fadeIn;
     }    
 

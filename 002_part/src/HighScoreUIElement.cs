@@ -14,18 +14,24 @@ public class HighScoreUIElement : UIElement {
     {
         TriggerPlayerDeath.onDeath += updateHighScoreText;
         TriggerPlayerDeath.onDeathSecond += updateHighScoreText;
+        DisplayHighScoreEvent.onDisplayHighScore += fadeAllTextsIn;
+        DisplayHighScoreEvent.onRemoveHighScore += fadeAllTextsOut;
     }
 
     private void OnDisable()
     {
         TriggerPlayerDeath.onDeath -= updateHighScoreText;
         TriggerPlayerDeath.onDeathSecond -= updateHighScoreText;
+        DisplayHighScoreEvent.onDisplayHighScore -= fadeAllTextsIn;
+        DisplayHighScoreEvent.onRemoveHighScore -= fadeAllTextsOut;
     }
 
     private void OnDestroy()
     {
         TriggerPlayerDeath.onDeath -= updateHighScoreText;
         TriggerPlayerDeath.onDeathSecond -= updateHighScoreText;
+        DisplayHighScoreEvent.onDisplayHighScore -= fadeAllTextsIn;
+        DisplayHighScoreEvent.onRemoveHighScore -= fadeAllTextsOut;
     }
 
     // Start is called before the first frame update

@@ -2,8 +2,8 @@
  * Switches the scene from start mode to play mode and starts the background music. Start indexes
  * every child, inactive ones included, by GameObject name, then loops playBGM on the child named
  * "BGM". When TriggerGameStart raises onGameStart, the child named "Camera" has StartCamera turned
- * off, PlayCamera and HeightScore turned on, and DisplayHighScoreEvent turned off. The starting
- * height score is also recorded at that moment.
+ * off, and PlayCamera, HeightScore and DisplayHighScoreEvent turned on. The starting height score
+ * is also recorded at that moment.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -52,7 +52,7 @@ public class ManagerController : MonoBehaviour
             // Taken right after HeightScore is enabled, so the recorded starting value matches the
             // moment play begins.
             playCameraObject.GetComponent<HeightScore>().saveStartHeightScore();
-            playCameraObject.GetComponent<DisplayHighScoreEvent>().enabled = false;
+            playCameraObject.GetComponent<DisplayHighScoreEvent>().enabled = true;
         } else {
             print("Play Camera enable error");
         }
