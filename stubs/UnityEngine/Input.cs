@@ -27,7 +27,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-        public static Vector3 mousePosition { get; internal set; }
+        internal static Vector3 mousePosition;
         public static int touchCount { get { return touchList.Count; } }
         public static Touch[] touches { get { return touchList.ToArray(); } }
 
@@ -45,10 +45,10 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
+        internal static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float deltaTime { get { return 0.02f * timeScale; } }
-        public static float unscaledDeltaTime { get { return 0.02f; } }
+        internal static float unscaledDeltaTime { get { return 0.02f; } }
         public static float fixedDeltaTime { get { return deltaTime; } }
 
         internal static void Advance()
