@@ -49,7 +49,7 @@ namespace UnityEngine
         public static int frameCount { get; private set; }
         public static float deltaTime { get { return 0.02f * timeScale; } }
         internal static float unscaledDeltaTime { get { return 0.02f; } }
-        public static float fixedDeltaTime { get { return deltaTime; } }
+        internal static float fixedDeltaTime { get { return deltaTime; } }
 
         internal static void Advance()
         {

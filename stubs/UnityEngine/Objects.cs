@@ -190,7 +190,7 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
-        public void SetParent(Transform newParent)
+        internal void SetParent(Transform newParent)
         {
             Vector3 p = position, s = lossyScale;
             Quaternion r = rotation;
