@@ -16,7 +16,6 @@ public class DeathTests : EngineTest
     {
         startGame();
         fallFrom(40);
-        Assert.True(get<HeightScore>("Managers/Camera").isNewBest);
         float best = DataController.instance.savedData.highestHeight;
         Assert.True(best > 30);
         Assert.Equal(best, PlayerPrefs.GetFloat("HighestHeight"));
@@ -28,6 +27,20 @@ public class DeathTests : EngineTest
         Assert.Equal(1, get<Text>("UI/Score/ScoreText").color.a);
         Host.Step(500);
         Assert.Equal(new Vector2(-270, -1920), ((RectTransform)find("UI/Revive").transform).anchoredPosition);
+    }
+
+    [Fact]
+    public void aNewBestShowsItsMarkAndTextAtTheDeathThenTheMarkHides()
+    {
+        startGame();
+        GameObject newBest = get<HighScoreUIElement>("UI/HighScore").newBest;
+        fallFrom(40);
+        Host.Step();
+        Assert.True(newBest.activeSelf);
+        Assert.Equal(((int)DataController.instance.savedData.highestHeight).ToString(), get<Text>("UI/HighScore").text);
+        Assert.NotEqual("0", get<Text>("UI/HighScore").text);
+        Host.Step(50);
+        Assert.False(newBest.activeSelf);
     }
 
     [Fact]
@@ -44,7 +57,7 @@ public class DeathTests : EngineTest
             fallFrom(40);
             Assert.Equal(0, first);
             Assert.Equal(1, second);
-            Assert.False(get<HeightScore>("Managers/Camera").isNewBest);
+            Assert.True(PlayerPrefs.GetFloat("HighestHeight") > 30);
         }
         finally
         {

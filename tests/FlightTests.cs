@@ -67,6 +67,17 @@ public class FlightTests : EngineTest
     }
 
     [Fact]
+    public void aTouchInPlayNoLongerPushesTheBirdDown()
+    {
+        startGame();
+        body = bird.GetComponent<Rigidbody2D>();
+        body.velocity = Vector2.zero;
+        Host.TouchDown(200);
+        Host.Step(3);
+        Assert.True(body.velocity.y > -5);
+    }
+
+    [Fact]
     public void aFingerDownOrTheAOrDKeyChirps()
     {
         start();

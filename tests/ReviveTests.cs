@@ -81,6 +81,8 @@ public class ReviveTests : EngineTest
         Assert.True(PlayerCameraDeathPlane.revived);
         Host.Step();
         Assert.Null(find("UI/ReviveMenu"));
+        Assert.True(bird.activeSelf);
+        Assert.True(find("PlayerCameraDeathPlane").transform.position.y < bird.transform.position.y - 1);
     }
 
     [Fact]

@@ -29,5 +29,6 @@ public class BirdStartScene : MonoBehaviour
         rb.gravityScale = 2;
         rb.AddRelativeForce((Vector2.down + Vector2.left * Random.Range(0f, 0.5f)) * forceStrength, ForceMode2D.Impulse);
         rb.AddTorque(torqueStrength, ForceMode2D.Impulse);
+        enabled = false;
     }
 }

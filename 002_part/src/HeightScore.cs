@@ -9,16 +9,19 @@ public class HeightScore : MonoBehaviour
     private void OnEnable()
     {
         TriggerPlayerDeath.onDeath += saveScore;
+        TriggerPlayerDeath.onDeathSecond += saveScore;
     }
 
     private void OnDisable()
     {
         TriggerPlayerDeath.onDeath -= saveScore;
+        TriggerPlayerDeath.onDeathSecond -= saveScore;
     }
 
     private void OnDestroy()
     {
         TriggerPlayerDeath.onDeath -= saveScore;
+        TriggerPlayerDeath.onDeathSecond -= saveScore;
     }
 
     // Update is called once per frame

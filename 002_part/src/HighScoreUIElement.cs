@@ -12,24 +12,24 @@ public class HighScoreUIElement : UIElement {
 
     private void OnEnable()
     {
-        TriggerPlayerDeath.onDeath += updateHighScoreText;
-        TriggerPlayerDeath.onDeathSecond += updateHighScoreText;
+        TriggerPlayerDeath.onDeath += showHighScoreOnDeath;
+        TriggerPlayerDeath.onDeathSecond += showHighScoreOnDeath;
         DisplayHighScoreEvent.onDisplayHighScore += fadeAllTextsIn;
         DisplayHighScoreEvent.onRemoveHighScore += fadeAllTextsOut;
     }
 
     private void OnDisable()
     {
-        TriggerPlayerDeath.onDeath -= updateHighScoreText;
-        TriggerPlayerDeath.onDeathSecond -= updateHighScoreText;
+        TriggerPlayerDeath.onDeath -= showHighScoreOnDeath;
+        TriggerPlayerDeath.onDeathSecond -= showHighScoreOnDeath;
         DisplayHighScoreEvent.onDisplayHighScore -= fadeAllTextsIn;
         DisplayHighScoreEvent.onRemoveHighScore -= fadeAllTextsOut;
     }
 
     private void OnDestroy()
     {
-        TriggerPlayerDeath.onDeath -= updateHighScoreText;
-        TriggerPlayerDeath.onDeathSecond -= updateHighScoreText;
+        TriggerPlayerDeath.onDeath -= showHighScoreOnDeath;
+        TriggerPlayerDeath.onDeathSecond -= showHighScoreOnDeath;
         DisplayHighScoreEvent.onDisplayHighScore -= fadeAllTextsIn;
         DisplayHighScoreEvent.onRemoveHighScore -= fadeAllTextsOut;
     }
@@ -51,6 +51,20 @@ public class HighScoreUIElement : UIElement {
     {
         int bestScore = (int)DataController.instance.savedData.highestHeight;
         GetComponent<Text>().text = bestScore.ToString();
+    }
+
+    void showHighScoreOnDeath()
+    {
+        StartCoroutine(showHighScoreAfterSave());
+    }
+
+    // HeightScore saves a new best on the same death, after this element has heard of it
+    IEnumerator showHighScoreAfterSave()
+    {
+        yield return null;
+        updateHighScoreText();
+        showNewBest();
+        hideNewBest(newBestDelay);
     }
 
     public virtual void showNewBest()

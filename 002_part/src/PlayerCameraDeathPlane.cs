@@ -13,18 +13,21 @@ public class PlayerCameraDeathPlane : TriggerPlayerDeath
     void OnEnable()
     {
         ReviveUIElement.onRevive += moveDeathPlaneOnRevive;
+        ReviveMenuUIElement.onRevive += moveDeathPlaneOnRevive;
         ReviveUIAdElement.onReviveAd += moveDeathPlaneOnRevive;
         TriggerGameStart.onGameStart += enableDeathCollider;
     }
     void OnDisable()
     {
         ReviveUIElement.onRevive -= moveDeathPlaneOnRevive;
+        ReviveMenuUIElement.onRevive -= moveDeathPlaneOnRevive;
         ReviveUIAdElement.onReviveAd -= moveDeathPlaneOnRevive;
         TriggerGameStart.onGameStart -= enableDeathCollider;
     }
     void OnDestroy()
     {
         ReviveUIElement.onRevive -= moveDeathPlaneOnRevive;
+        ReviveMenuUIElement.onRevive -= moveDeathPlaneOnRevive;
         ReviveUIAdElement.onReviveAd -= moveDeathPlaneOnRevive;
         TriggerGameStart.onGameStart -= enableDeathCollider;
     }
