@@ -57,6 +57,39 @@ public class CastTests : EngineTest
     }
 
     [Fact]
+    public void aLocalModeCastFromAChildOriginStopsAtItsTarget()
+    {
+        GameObject holder = Scenes.make("Holder", null, 0, 4), origin = Scenes.make("Origin", holder.transform, 1.5f, 4), target = Scenes.make("Target", origin.transform, 3.8f, 4);
+        List<LayerMask> layers = new List<LayerMask> { defaultLayer };
+        CustomPhysicsBoxcast2D box = new CustomPhysicsBoxcast2D { IsLocalPosition = true, BoxOrigin = origin, BoxTarget = target, BoxSize = new Vector3(1, 1, 0), LayerMaskList = layers };
+        foreach (BaseCustomPhysicsCast cast in new BaseCustomPhysicsCast[] {
+            new CustomPhysicsRaycast2D { IsLocalPosition = true, RayOrigin = origin, RayTarget = target, LayerMaskList = layers }, box,
+            new CustomPhysicsCirclecast2D { IsLocalPosition = true, CircleOrigin = origin, CircleTarget = target, CircleRadius = 0.5f, LayerMaskList = layers },
+            new CustomPhysicsCapsulecast2D { IsLocalPosition = true, CapsuleOrigin = origin, CapsuleTarget = target, CapsuleSize = new Vector3(1, 1, 0), LayerMaskList = layers } })
+        {
+            Assert.Empty(hits(cast));
+        }
+
+        box.DrawDebug();
+        Assert.Contains(Gizmos.drawn, d => d.StartsWith("line (1.50, 4.00, 0.00) (3.80, 4.00, 0.00)"));
+        Assert.Contains(Gizmos.drawn, d => d.StartsWith("wire cube (3.80, 4.00, 0.00)"));
+    }
+
+    [Fact]
+    public void aTurnedBoxOrCapsuleHitsWhatOnlyItsCornerReaches()
+    {
+        find("TargetDefault").transform.position = new Vector3(5, 5.1f, 0);
+        List<LayerMask> layers = new List<LayerMask> { defaultLayer };
+        CustomPhysicsBoxcast2D box = new CustomPhysicsBoxcast2D { BoxOrigin = find("BoxSample"), BoxTarget = find("FarPoint"), BoxSize = new Vector3(1, 1, 0), LayerMaskList = layers };
+        CustomPhysicsCapsulecast2D capsule = new CustomPhysicsCapsulecast2D { CapsuleOrigin = find("BoxSample"), CapsuleTarget = find("FarPoint"), CapsuleSize = new Vector3(1, 1, 0), LayerMaskList = layers };
+        Assert.Equal(new[] { "BoxSample" }, hits(box));
+        box.BoxAngle = 45;
+        capsule.CapsuleAngle = 45;
+        Assert.Equal(new[] { "BoxSample", "TargetDefault" }, hits(box));
+        Assert.Equal(new[] { "BoxSample", "TargetDefault" }, hits(capsule));
+    }
+
+    [Fact]
     public void layerMasksAreCombinedAndIgnoreLayersInvertsThem()
     {
         GameObject top = Scenes.make("Top", null, 5, 6), bottom = Scenes.make("Bottom", null, 5, -6);

@@ -197,7 +197,14 @@ namespace UnityEngine
 
         public static RaycastHit2D[] BoxCastAll(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance, int layerMask)
         {
-            return cast(origin, size / 2, direction, distance, layerMask);
+            return cast(origin, turned(size / 2, angle), direction, distance, layerMask);
+        }
+
+        // The half size of the bounding box of a shape turned by angle degrees.
+        static Vector2 turned(Vector2 half, float angle)
+        {
+            float cos = (float)Math.Abs(Math.Cos(angle * Mathf.Deg2Rad)), sin = (float)Math.Abs(Math.Sin(angle * Mathf.Deg2Rad));
+            return new Vector2(cos * half.x + sin * half.y, sin * half.x + cos * half.y);
         }
 
         public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction, float distance, int layerMask)
@@ -207,7 +214,7 @@ namespace UnityEngine
 
         public static RaycastHit2D[] CapsuleCastAll(Vector2 origin, Vector2 size, CapsuleDirection2D capsuleDirection, float angle, Vector2 direction, float distance, int layerMask)
         {
-            return cast(origin, size / 2, direction, distance, layerMask);
+            return cast(origin, turned(size / 2, angle), direction, distance, layerMask);
         }
     }
 }

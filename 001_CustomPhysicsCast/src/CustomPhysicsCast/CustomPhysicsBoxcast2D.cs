@@ -21,7 +21,7 @@ namespace CustomPhysicsCast
         {
             base.Cast();
 
-            args.raycastHits2D = IsLocalPosition ? Physics2D.BoxCastAll(BoxOrigin.transform.position, BoxSize, BoxAngle, BoxTarget.transform.localPosition.normalized, (BoxTarget.transform.position - BoxOrigin.transform.localPosition).magnitude, combinedLayer) : Physics2D.BoxCastAll(BoxOrigin.transform.position, BoxSize, BoxAngle, (BoxTarget.transform.position - BoxOrigin.transform.position).normalized, (BoxTarget.transform.position - BoxOrigin.transform.position).magnitude, combinedLayer);
+            args.raycastHits2D = IsLocalPosition ? Physics2D.BoxCastAll(BoxOrigin.transform.position, BoxSize, BoxAngle, BoxTarget.transform.localPosition.normalized, (BoxTarget.transform.position - BoxOrigin.transform.position).magnitude, combinedLayer) : Physics2D.BoxCastAll(BoxOrigin.transform.position, BoxSize, BoxAngle, (BoxTarget.transform.position - BoxOrigin.transform.position).normalized, (BoxTarget.transform.position - BoxOrigin.transform.position).magnitude, combinedLayer);
 
             OnRayHit(this.args);
         }
@@ -36,7 +36,7 @@ namespace CustomPhysicsCast
             if (IsLocalPosition)
             {
                 Gizmos.DrawLine(BoxOrigin.transform.position, BoxOrigin.transform.position + BoxTarget.transform.localPosition);
-                Gizmos.DrawWireCube(BoxTarget.transform.localPosition, BoxSize);
+                Gizmos.DrawWireCube(BoxOrigin.transform.position + BoxTarget.transform.localPosition, BoxSize);
             }
             else
             {

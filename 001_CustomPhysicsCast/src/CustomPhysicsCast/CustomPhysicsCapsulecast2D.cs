@@ -34,7 +34,7 @@ namespace CustomPhysicsCast
             base.Cast();
 
             capsuleAngleDirection = CapsuleDir2D.Equals(CapsuleDirection2D.Vertical) ? 0f : 90f;
-            args.raycastHits2D = IsLocalPosition ? Physics2D.CapsuleCastAll(CapsuleOrigin.transform.position, CapsuleSize, CapsuleDir2D, CapsuleAngle, CapsuleTarget.transform.localPosition.normalized, (CapsuleTarget.transform.position - CapsuleOrigin.transform.localPosition).magnitude, combinedLayer) : Physics2D.CapsuleCastAll(CapsuleOrigin.transform.position, CapsuleSize, CapsuleDir2D, CapsuleAngle, (CapsuleTarget.transform.position - CapsuleOrigin.transform.position).normalized, (CapsuleTarget.transform.position - CapsuleOrigin.transform.position).magnitude, combinedLayer);
+            args.raycastHits2D = IsLocalPosition ? Physics2D.CapsuleCastAll(CapsuleOrigin.transform.position, CapsuleSize, CapsuleDir2D, CapsuleAngle, CapsuleTarget.transform.localPosition.normalized, (CapsuleTarget.transform.position - CapsuleOrigin.transform.position).magnitude, combinedLayer) : Physics2D.CapsuleCastAll(CapsuleOrigin.transform.position, CapsuleSize, CapsuleDir2D, CapsuleAngle, (CapsuleTarget.transform.position - CapsuleOrigin.transform.position).normalized, (CapsuleTarget.transform.position - CapsuleOrigin.transform.position).magnitude, combinedLayer);
 
             OnRayHit(this.args);
         }

@@ -20,7 +20,7 @@ namespace CustomPhysicsCast
         {
             base.Cast();
 
-            args.raycastHits2D = IsLocalPosition ? Physics2D.CircleCastAll(CircleOrigin.transform.position, CircleRadius, CircleTarget.transform.localPosition.normalized, (CircleTarget.transform.position - CircleOrigin.transform.localPosition).magnitude, combinedLayer) : Physics2D.CircleCastAll(CircleOrigin.transform.position, CircleRadius, (CircleTarget.transform.position - CircleOrigin.transform.position).normalized, (CircleTarget.transform.position - CircleOrigin.transform.position).magnitude, combinedLayer);
+            args.raycastHits2D = IsLocalPosition ? Physics2D.CircleCastAll(CircleOrigin.transform.position, CircleRadius, CircleTarget.transform.localPosition.normalized, (CircleTarget.transform.position - CircleOrigin.transform.position).magnitude, combinedLayer) : Physics2D.CircleCastAll(CircleOrigin.transform.position, CircleRadius, (CircleTarget.transform.position - CircleOrigin.transform.position).normalized, (CircleTarget.transform.position - CircleOrigin.transform.position).magnitude, combinedLayer);
 
             OnRayHit(this.args);
         }

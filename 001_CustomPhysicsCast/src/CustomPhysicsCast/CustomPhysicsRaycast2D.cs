@@ -19,7 +19,7 @@ namespace CustomPhysicsCast
         {
             base.Cast();
 
-            args.raycastHits2D = IsLocalPosition ? Physics2D.RaycastAll(RayOrigin.transform.position, RayTarget.transform.localPosition.normalized, (RayTarget.transform.position - RayOrigin.transform.localPosition).magnitude, combinedLayer) : Physics2D.RaycastAll(RayOrigin.transform.position, (RayTarget.transform.position - RayOrigin.transform.position).normalized, (RayTarget.transform.position - RayOrigin.transform.position).magnitude, combinedLayer);
+            args.raycastHits2D = IsLocalPosition ? Physics2D.RaycastAll(RayOrigin.transform.position, RayTarget.transform.localPosition.normalized, (RayTarget.transform.position - RayOrigin.transform.position).magnitude, combinedLayer) : Physics2D.RaycastAll(RayOrigin.transform.position, (RayTarget.transform.position - RayOrigin.transform.position).normalized, (RayTarget.transform.position - RayOrigin.transform.position).magnitude, combinedLayer);
 
             OnRayHit(this.args);
         }
