@@ -52,6 +52,11 @@ public static class Program
                 else if (button.interactable && button.enabled) button.onClick.Invoke();
                 else Console.WriteLine("? " + w[1] + " is not interactable");
                 break;
+            case "drag":
+                GameObject dragged = GameObject.Find(w[1]);
+                if (dragged == null) Console.WriteLine("? no object " + w[1]);
+                else dragged.transform.position += new Vector3(float.Parse(w[2]), 0, 0);
+                break;
             case "ad": Host.AdResult(Enum.Parse<ShowResult>(w[1])); break;
             case "show": show(); break;
             default: Console.WriteLine("? unknown command " + w[0]); break;

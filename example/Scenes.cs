@@ -301,7 +301,7 @@ public static class Scenes
         {
             side.AddComponent<Image>();
             text(ui("TutorialText", side.transform, 400, 100), "Tap");
-            with<TutorialUIElement>(side, t => { t.startImageColor = new Color(1, 1, 1, 1); t.startTextColor = new Color(1, 1, 1, 1); });
+            with<TutorialUIElement>(side, t => { t.startImageColor = new Color(1, 1, 1, 0.3f); t.startTextColor = new Color(1, 1, 1, 1); });
         }
         with<TutorialManager>(tutorial, t => { t.left = left; t.right = right; });
 
@@ -336,7 +336,8 @@ public static class Scenes
             text(price, "1 egg");
             price.AddComponent<BuyEgg>();
             Option o = with<Option>(option, x => { x.target = mark; x.locked = locked; x.eggPrice = price; x.birdImage = ui("BirdImage", option.transform, 200, 200); });
-            button(option, o.touch);
+            int index = i;
+            button(option, () => { controller.swapActive(index); o.touch(); });
         }
 
         GameObject egg = ui("ChanceEgg", canvas, 1080, 800);
@@ -347,12 +348,13 @@ public static class Scenes
         text(ui("Time", timer.transform, 300, 100), "00:00:00");
         timer.AddComponent<Timer>();
         GameObject confirmation = ui("Confirmation", egg.transform, 600, 300);
-        confirmation.transform.localScale = new Vector3(0, 0, 1);
         ChanceEgg chance = with<ChanceEgg>(egg, c => { c.eggPrice = eggPrice; c.timer = timer; c.confirmation = confirmation; });
         button(ui("ChanceEggButton", egg.transform, 400, 400), chance.tap);
         button(ui("YesButton", confirmation.transform, 200, 100, -150, -100), chance.yes);
         button(ui("NoButton", confirmation.transform, 200, 100, 150, -100), chance.no);
+        confirmation.transform.localScale = new Vector3(0, 0, 1);
         confirmation.SetActive(false);
+        egg.SetActive(false);
 
         GameObject scrollButton = ui("ScrollButton", canvas, 400, 150, -270, -850);
         GameObject eggButton = ui("EggButton", canvas, 400, 150, 270, -850);
@@ -413,12 +415,14 @@ public static class Scenes
     // ---- Prototypes ----
     static void prototypes()
     {
-        dataController();
+        DataController data = dataController();
         box("ground", null, 0, -4, 20, 1, false);
 
+        // The player's bird, which DataController spawns and cameraCtrl follows.
         GameObject keyboardBird = body(make("KeyboardBird", null, -3, 0));
         with<CircleCollider2D>(keyboardBird, c => c.radius = 0.5f);
         with<birdKeyboard2>(keyboardBird, b => { b.wingLeft = wing("WingLeft", keyboardBird.transform, -0.5f); b.wingRight = wing("WingRight", keyboardBird.transform, 0.5f); });
+        data.playerBird = Host.MakePrefab(keyboardBird);
 
         GameObject ctrl = body(make("CtrlBird", null, 3, 0));
         with<CircleCollider2D>(ctrl, c => c.radius = 0.5f);

@@ -12,12 +12,12 @@ public class PrototypeTests : EngineTest
     [Fact]
     public void theKeyboardPrototypeRaisesItsWingsFlapsOnReleaseAndCapsItsSpeed()
     {
-        GameObject keyboardBird = find("KeyboardBird");
+        GameObject keyboardBird = find("KeyboardBird(Clone)");
         Rigidbody2D body = keyboardBird.GetComponent<Rigidbody2D>();
         Host.KeyDown(KeyCode.Space);
         Host.Step(10);
-        Assert.Equal(270, find("KeyboardBird/WingLeft").transform.rotation.eulerAngles.z, 1);
-        Assert.Equal(90, find("KeyboardBird/WingRight").transform.rotation.eulerAngles.z, 1);
+        Assert.Equal(270, find("KeyboardBird(Clone)/WingLeft").transform.rotation.eulerAngles.z, 1);
+        Assert.Equal(90, find("KeyboardBird(Clone)/WingRight").transform.rotation.eulerAngles.z, 1);
         float fall = body.velocity.y;
         Host.KeyUp(KeyCode.Space);
         Host.Step(2);
@@ -58,15 +58,21 @@ public class PrototypeTests : EngineTest
     }
 
     [Fact]
-    public void theCameraFollowsTheBirdAndWrapsIt()
+    public void theCameraRisesWithTheKeyboardBirdAndWrapsIt()
     {
         GameObject bird = DataController.instance.inGameData.bird, camera = find("Camera");
-        bird.transform.position = new Vector3(0, 20, 0);
-        Host.Step(50);
-        Assert.Equal(20, camera.transform.position.y, 1);
-        bird.transform.position = new Vector3(7, 10, 0);
-        Host.Step(50);
-        Assert.Equal(10, camera.transform.position.y, 1);
+        for (int i = 0; i < 3; i++)
+        {
+            Host.KeyDown(KeyCode.Space);
+            Host.Step(10);
+            Host.KeyUp(KeyCode.Space);
+            Host.Step(5);
+        }
+        Assert.NotNull(bird.GetComponent<birdKeyboard2>());
+        Assert.True(camera.transform.position.y > 0.5f);
+        Assert.Equal(bird.transform.position.y, camera.transform.position.y, 0);
+        bird.transform.position = new Vector3(7, bird.transform.position.y, 0);
+        Host.Step();
         Assert.Equal(-6, bird.transform.position.x, 3);
     }
 }

@@ -18,22 +18,22 @@ public class ShopTests : EngineTest
     }
 
     [Fact]
-    public void theCarouselPadsFromTheCanvasMarksTheSelectionAndExpandsTheCentredOption()
+    public void theCarouselPadsFromTheCanvasExpandsTheCentredOptionAndMarksTheTouchedOne()
     {
         Assert.Equal(360, get<HorizontalLayoutGroup>("Content").padding.left);
         Assert.Equal(360, get<HorizontalLayoutGroup>("Content").padding.right);
         Assert.True(option(0).transform.Find("Target").gameObject.activeSelf);
-        get<ContentController>("Content").swapActive(2);
-        Assert.False(option(0).transform.Find("Target").gameObject.activeSelf);
-        Assert.True(option(2).transform.Find("Target").gameObject.activeSelf);
-
         Assert.Equal(1.2f, option(1).transform.localScale.x, 3);
         Assert.True(option(1).GetComponent<Button>().interactable);
-        ((RectTransform)find("Content").transform).anchoredPosition = new Vector2(-360, 0);
+
+        find("Content").transform.position += new Vector3(-360, 0, 0);
         Host.Step(20);
         Assert.Equal(1, option(1).transform.localScale.x, 3);
         Assert.False(option(1).GetComponent<Button>().interactable);
         Assert.Equal(1.2f, option(2).transform.localScale.x, 3);
+        press("Option2");
+        Assert.False(option(0).transform.Find("Target").gameObject.activeSelf);
+        Assert.True(option(2).transform.Find("Target").gameObject.activeSelf);
     }
 
     [Fact]

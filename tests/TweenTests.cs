@@ -79,28 +79,30 @@ public class TweenTests : EngineTest
     }
 
     [Fact]
-    public void theShopPanelsRiseFromBelowAndTheLowerButtonsWaitForThem()
+    public void theShopOpensOnTheBirdScrollAndTheLowerButtonsSwitchPanels()
     {
         Host.LoadScene("IAP");
         Host.Step();
         Assert.True(anchored("IAPUI/IAPScroll").y < -1800);
         Host.Step(50);
         Assert.Equal(Vector2.zero, anchored("IAPUI/IAPScroll"));
-        Assert.Equal(Vector2.zero, anchored("IAPUI/ChanceEgg"));
+        Assert.Null(find("IAPUI/ChanceEgg"));
         Assert.Equal(0, get<Image>("IAPUI/WhiteScreen").color.a);
 
-        press("ScrollButton");
-        Host.Step();
-        Assert.False(get<Button>("IAPUI/ScrollButton").enabled);
-        Host.Step(50);
-        Assert.True(get<Button>("IAPUI/ScrollButton").enabled);
-        Assert.Equal(0.5f, get<Image>("IAPUI/ScrollButton").color.a, 3);
-        Assert.Null(find("IAPUI/ChanceEgg"));
-
         press("EggButton");
-        Host.Step(51);
+        Host.Step();
+        Assert.True(anchored("IAPUI/ChanceEgg").y < -1800);
+        Assert.False(get<Button>("IAPUI/EggButton").enabled);
+        Host.Step(50);
         Assert.Equal(Vector2.zero, anchored("IAPUI/ChanceEgg"));
         Assert.Null(find("IAPUI/IAPScroll"));
+        Assert.True(get<Button>("IAPUI/EggButton").enabled);
+        Assert.Equal(0.5f, get<Image>("IAPUI/EggButton").color.a, 3);
+
+        press("ScrollButton");
+        Host.Step(51);
+        Assert.Equal(Vector2.zero, anchored("IAPUI/IAPScroll"));
+        Assert.Null(find("IAPUI/ChanceEgg"));
     }
 
     [Fact]
@@ -108,9 +110,12 @@ public class TweenTests : EngineTest
     {
         Host.LoadScene("IAP");
         Host.Step(2);
+        press("EggButton");
+        Host.Step(2);
         press("ChanceEggButton");
         Host.Step(5);
         Assert.Equal(Vector3.one, find("Confirmation").transform.localScale);
+        Assert.Equal(Vector3.one, find("YesButton").transform.localScale);
         press("NoButton");
         Assert.Null(find("Confirmation"));
         Assert.False(DataController.instance.savedData.isHatching);
@@ -151,10 +156,10 @@ public class TweenTests : EngineTest
         Host.Step(10);
         Host.TouchDown(100);
         Host.Step(50);
-        Assert.True(left.color.a > 0);
+        Assert.True(left.color.a > 0.35f);
         Host.TouchUp();
         Host.Step();
-        Assert.Equal(1, left.color.a);
+        Assert.Equal(0.3f, left.color.a, 3);
         Assert.Equal("Tap", left.transform.Find("TutorialText").GetComponent<Text>().text);
         Assert.False(left.gameObject.activeSelf);
         Host.TouchDown(900);

@@ -1,6 +1,7 @@
 // Stand-in for DOTween (DG.Tweening), which needs the real engine: the shortcuts the scripts call,
 // run each frame by the engine stand-in, linear over their duration and ending exactly at the end
-// value before OnComplete. Tweens on destroyed targets are dropped.
+// value before OnComplete. A tween reads its start value when it starts, on the next frame; tweens
+// on missing or destroyed targets are dropped.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,11 +17,13 @@ namespace DG.Tweening
         internal UnityEngine.Object target;
         internal float duration, elapsed;
         internal bool unscaled;
+        internal Func<Action<float>> begin;
         internal Action<float> apply;
         internal TweenCallback onComplete;
 
         internal void Finish()
         {
+            if (apply == null) apply = begin();
             apply(1);
             if (onComplete != null) onComplete();
         }
@@ -44,9 +47,9 @@ namespace DG.Tweening
             return killed.Count;
         }
 
-        internal static Tween To(UnityEngine.Object target, float duration, Action<float> apply)
+        internal static Tween To(UnityEngine.Object target, float duration, Func<Action<float>> begin)
         {
-            Tween t = new Tween { target = target, duration = duration, apply = apply };
+            Tween t = new Tween { target = target, duration = duration, begin = begin };
             tweens.Add(t);
             return t;
         }
@@ -61,6 +64,7 @@ namespace DG.Tweening
                     tweens.Remove(t);
                     continue;
                 }
+                if (t.apply == null) t.apply = t.begin();
                 t.elapsed += t.unscaled ? Time.unscaledDeltaTime : Time.deltaTime;
                 if (t.elapsed < t.duration - 1e-4f)
                 {
@@ -83,20 +87,29 @@ namespace DG.Tweening
 
         public static Tween DOLocalRotate(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 start = target.localRotation.eulerAngles;
-            return DOTween.To(target, duration, t => target.localRotation = Quaternion.Euler(angles(start, endValue, t)));
+            return DOTween.To(target, duration, () =>
+            {
+                Vector3 start = target.localRotation.eulerAngles;
+                return t => target.localRotation = Quaternion.Euler(angles(start, endValue, t));
+            });
         }
 
         public static Tween DORotate(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 start = target.rotation.eulerAngles;
-            return DOTween.To(target, duration, t => target.rotation = Quaternion.Euler(angles(start, endValue, t)));
+            return DOTween.To(target, duration, () =>
+            {
+                Vector3 start = target.rotation.eulerAngles;
+                return t => target.rotation = Quaternion.Euler(angles(start, endValue, t));
+            });
         }
 
         public static Tween DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 start = target.localScale;
-            return DOTween.To(target, duration, t => target.localScale = Vector3.Lerp(start, endValue, t));
+            return DOTween.To(target, duration, () =>
+            {
+                Vector3 start = target.localScale;
+                return t => target.localScale = Vector3.Lerp(start, endValue, t);
+            });
         }
 
         public static Tween DOScale(this Transform target, float endValue, float duration)
@@ -106,36 +119,51 @@ namespace DG.Tweening
 
         public static Tween DOShakeScale(this Transform target, float duration, Vector3 strength, int vibrato, float randomness, bool fadeOut)
         {
-            Vector3 start = target.localScale;
-            return DOTween.To(target, duration, t =>
+            return DOTween.To(target, duration, () =>
             {
-                float wave = (float)Math.Sin(t * vibrato * Math.PI) * (fadeOut ? 1 - t : 1);
-                target.localScale = t >= 1 ? start : start + strength * wave;
+                Vector3 start = target.localScale;
+                return t =>
+                {
+                    float wave = (float)Math.Sin(t * vibrato * Math.PI) * (fadeOut ? 1 - t : 1);
+                    target.localScale = t >= 1 ? start : start + strength * wave;
+                };
             });
         }
 
         public static Tween DOAnchorPos(this RectTransform target, Vector2 endValue, float duration)
         {
-            Vector2 start = target.anchoredPosition;
-            return DOTween.To(target, duration, t => target.anchoredPosition = Vector2.Lerp(start, endValue, t));
+            return DOTween.To(target, duration, () =>
+            {
+                Vector2 start = target.anchoredPosition;
+                return t => target.anchoredPosition = Vector2.Lerp(start, endValue, t);
+            });
         }
 
         public static Tween DOColor(this Graphic target, Color endValue, float duration)
         {
-            Color start = target.color;
-            return DOTween.To(target, duration, t => target.color = Color.Lerp(start, endValue, t));
+            return DOTween.To(target, duration, () =>
+            {
+                Color start = target.color;
+                return t => target.color = Color.Lerp(start, endValue, t);
+            });
         }
 
         public static Tween DOFade(this Graphic target, float endValue, float duration)
         {
-            Color start = target.color;
-            return DOTween.To(target, duration, t => target.color = new Color(start.r, start.g, start.b, start.a + (endValue - start.a) * t));
+            return DOTween.To(target, duration, () =>
+            {
+                Color start = target.color;
+                return t => target.color = new Color(start.r, start.g, start.b, start.a + (endValue - start.a) * t);
+            });
         }
 
         public static Tween DOFade(this SpriteRenderer target, float endValue, float duration)
         {
-            Color start = target.color;
-            return DOTween.To(target, duration, t => target.color = new Color(start.r, start.g, start.b, start.a + (endValue - start.a) * t));
+            return DOTween.To(target, duration, () =>
+            {
+                Color start = target.color;
+                return t => target.color = new Color(start.r, start.g, start.b, start.a + (endValue - start.a) * t);
+            });
         }
     }
 }
