@@ -23,7 +23,6 @@ namespace DG.Tweening
 
         internal void Finish()
         {
-            if (apply == null) apply = begin();
             apply(1);
             if (onComplete != null) onComplete();
         }
@@ -41,10 +40,7 @@ namespace DG.Tweening
 
         public static int Kill(object targetOrId, bool complete = false)
         {
-            List<Tween> killed = tweens.Where(t => ReferenceEquals(t.target, targetOrId)).ToList();
-            tweens.RemoveAll(killed.Contains);
-            if (complete) killed.ForEach(t => t.Finish());
-            return killed.Count;
+            return tweens.RemoveAll(t => ReferenceEquals(t.target, targetOrId));
         }
 
         internal static Tween To(UnityEngine.Object target, float duration, Func<Action<float>> begin)
