@@ -327,7 +327,7 @@ public static class Scenes
         ContentController controller = content.AddComponent<ContentController>();
         for (int i = 0; i < 3; i++)
         {
-            GameObject option = ui("Option" + i, content.transform, 300, 300, (i - 1) * 360, 0);
+            GameObject option = ui("Option" + i, content.transform, 300, 300, i * 360, 0);
             GameObject mark = ui("Target", option.transform, 320, 320);
             mark.SetActive(false);
             GameObject locked = ui("Lock", option.transform, 100, 100);

@@ -52,6 +52,28 @@ public class FlightTests : EngineTest
     }
 
     [Fact]
+    public void aBirdThatDiesSideFlappingFlapsOnceAfterItsRevive()
+    {
+        startGame();
+        body = bird.GetComponent<Rigidbody2D>();
+        DataController.instance.savedData.coins = 5;
+        bird.transform.SetPositionAndRotation(new Vector3(4.2f, 0, 0), Quaternion.Euler(0, 0, 270));
+        Host.Step(2);
+        bird.transform.position = find("PlayerCameraDeathPlane").transform.position;
+        for (int i = 0; i < 10 && bird.activeSelf; i++) Host.Step();
+        Assert.False(bird.activeSelf);
+        Host.Step();
+        press("ReviveEggButton");
+        for (int i = 0; i < 150 && !bird.activeSelf; i++) Host.Step();
+        bird.transform.rotation = Quaternion.identity;
+        Host.Step();
+        body.velocity = Vector2.zero;
+        body.angularVelocity = 0;
+        flap(KeyCode.Tab);
+        Assert.Equal(-8 * Mathf.Rad2Deg, body.angularVelocity, 1);
+    }
+
+    [Fact]
     public void aFingerOnEitherHalfFlapsThatWingOnRelease()
     {
         start();

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
@@ -39,6 +40,26 @@ public class ReviveTests : EngineTest
         Assert.True(find("Managers/Camera").transform.position.y >= revivePoint.position.y - 4 - 0.01f);
         Assert.Empty(DataController.instance.inGameData.fallingObjects);
         Assert.True(get<Button>("PauseButton").interactable);
+    }
+
+    static string platforms()
+    {
+        InGamePlayerData run = DataController.instance.inGameData;
+        return string.Join(" ", run.platformsToBeDestroyed.Concat(run.platformQueue).Select(p => p.name + "@" + p.transform.position.y));
+    }
+
+    [Fact]
+    public void aReviveRebuildsTheSamePlatformsInTheSamePlaces()
+    {
+        startGame();
+        bird.transform.position = new Vector3(0, 27, 0);
+        Host.Step();
+        die(5);
+        string before = platforms();
+        Assert.DoesNotContain("StartPlatform", before);
+        press("Revive");
+        assertRevived();
+        Assert.Equal(before, platforms());
     }
 
     [Fact]

@@ -81,6 +81,7 @@ public class BirdMovementLogic : MonoBehaviour
 
         birdMovementInput.OnFlapLeftWing -= SideFlapLeft;
         birdMovementInput.OnFlapRightWing -= SideFlapRight;
+        hasSwappedWing = false;
 
         // side check
         bird.RelativeUpwardCast.RayHit -= swapWingFlap;

@@ -42,24 +42,31 @@ public class NewPlatformGenerator : MonoBehaviour
     public void initialise()
     {
         nextSpawnY = startingSpawnY;
-        platformRegenerateStartSpawnY = startingSpawnY;
         GameObject firstPlatform = generatePlatform(0, null, DataController.instance.inGameData.startPlatforms);
         positionPlatform(ref firstPlatform, DataController.instance.inGameData.platformQueue, 0f);
+        platformRegenerateStartSpawnY = nextSpawnY;
     }
 
     private void updatePlatformQueue()
     {
         if (DataController.instance.inGameData.platformQueue.Count > 0 && DataController.instance.inGameData.platformIndex.Count > 0)
         {
-            DataController.instance.inGameData.platformsToBeDestroyed.Enqueue(DataController.instance.inGameData.platformQueue.Dequeue());
-            DataController.instance.inGameData.platformsToBeDestroyedIndex.AddLast(DataController.instance.inGameData.platformIndex.First.Value);
-            DataController.instance.inGameData.platformIndex.RemoveFirst();
+            GameObject passedPlatform = DataController.instance.inGameData.platformQueue.Dequeue();
+            DataController.instance.inGameData.platformsToBeDestroyed.Enqueue(passedPlatform);
+            if (passedPlatform.tag != "StartPlatform")
+            {
+                DataController.instance.inGameData.platformsToBeDestroyedIndex.AddLast(DataController.instance.inGameData.platformIndex.First.Value);
+                DataController.instance.inGameData.platformIndex.RemoveFirst();
+            }
             if (DataController.instance.inGameData.platformsToBeDestroyed.Count > maxPlatformsToBeDestroyed)
             {
                 GameObject tempPlatform = DataController.instance.inGameData.platformsToBeDestroyed.Dequeue();
-                platformRegenerateStartSpawnY += tempPlatform.GetComponent<RectTransform>().rect.height;
+                if (tempPlatform.tag != "StartPlatform")
+                {
+                    platformRegenerateStartSpawnY += tempPlatform.GetComponent<RectTransform>().rect.height;
+                    DataController.instance.inGameData.platformsToBeDestroyedIndex.RemoveFirst();
+                }
                 Destroy(tempPlatform);
-                DataController.instance.inGameData.platformsToBeDestroyedIndex.RemoveFirst();
             }
         }
         addNewPlatforms();
