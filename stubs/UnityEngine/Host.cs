@@ -32,12 +32,12 @@ namespace UnityEngine
 
         public static void TouchDown(float x)
         {
-            Input.touchList.Add(new Touch { fingerId = Input.touchList.Count, position = new Vector2(x, Screen.height / 2f), phase = TouchPhase.Began });
+            Input.touchList.Add(new Touch { position = new Vector2(x, Screen.height / 2f), phase = TouchPhase.Began });
         }
 
         public static void TouchUp()
         {
-            Input.touchList = Input.touchList.Select(t => new Touch { fingerId = t.fingerId, position = t.position, phase = TouchPhase.Ended }).ToList();
+            Input.touchList = Input.touchList.Select(t => new Touch { position = t.position, phase = TouchPhase.Ended }).ToList();
         }
 
         public static void MouseDown(float x, float y)

@@ -12,7 +12,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -37,7 +36,7 @@ namespace UnityEngine
             up.Clear();
             mouseDown = mouseUp = false;
             touchList.RemoveAll(t => t.phase == TouchPhase.Ended);
-            touchList = touchList.Select(t => new Touch { fingerId = t.fingerId, position = t.position, phase = TouchPhase.Stationary }).ToList();
+            touchList = touchList.Select(t => new Touch { position = t.position, phase = TouchPhase.Stationary }).ToList();
         }
     }
 
