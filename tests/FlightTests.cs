@@ -49,6 +49,14 @@ public class FlightTests : EngineTest
         Host.Step(2);
         flap(KeyCode.Tab);
         Assert.Equal(-10 * Mathf.Rad2Deg, body.angularVelocity, 1);
+
+        // Turned back towards upright, the cast still touches the trunk, but the flaps are normal again.
+        body.velocity = Vector2.zero;
+        body.angularVelocity = 0;
+        bird.transform.SetPositionAndRotation(new Vector3(4.2f, 0, 0), Quaternion.Euler(0, 0, 315));
+        Host.Step(2);
+        flap(KeyCode.Tab);
+        Assert.Equal(-8 * Mathf.Rad2Deg, body.angularVelocity, 1);
     }
 
     [Fact]

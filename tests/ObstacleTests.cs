@@ -28,6 +28,13 @@ public class ObstacleTests : EngineTest
         Assert.Equal(4, falling.Count);
         Assert.All(falling, o => Assert.True(o.transform.parent == null && o.GetComponent<PhysicsObject>() != null));
         Assert.All(falling, o => Assert.Contains((int)System.Math.Round(o.transform.rotation.eulerAngles.z) % 360, new[] { 0, 15, 345 }));
+
+        // A spawner turned off while it waits shoots again once it is turned back on.
+        GameObject spawner = platform(1).transform.Find("Spawner").gameObject;
+        spawner.SetActive(false);
+        spawner.SetActive(true);
+        Host.Step(160);
+        Assert.Equal(8, falling.Count);
     }
 
     [Fact]

@@ -31,6 +31,23 @@ public class PrototypeTests : EngineTest
     }
 
     [Fact]
+    public void theKeyboardPrototypeIsNoLongerGroundedTwoSecondsAfterLeavingTheGround()
+    {
+        GameObject keyboardBird = find("KeyboardBird(Clone)");
+        Rigidbody2D body = keyboardBird.GetComponent<Rigidbody2D>();
+        Host.Step(200);
+        Assert.True(keyboardBird.transform.position.y < -6);
+        body.gravityScale = 0;
+        body.velocity = Vector2.zero;
+        keyboardBird.transform.rotation = Quaternion.Euler(0, 0, 180);
+        Host.KeyDown(KeyCode.Tab);
+        Host.Step(6);
+        Host.KeyUp(KeyCode.Tab);
+        Host.Step(2);
+        Assert.True(body.velocity.y < 0);
+    }
+
+    [Fact]
     public void theKeyControlledPrototypeFlapsWithAAndD()
     {
         Rigidbody2D body = find("CtrlBird").GetComponent<Rigidbody2D>();

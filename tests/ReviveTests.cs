@@ -75,7 +75,6 @@ public class ReviveTests : EngineTest
         bird.SetActive(true);
         bird.transform.position = new Vector3(0, 27, 0);
         Host.Step();
-        DataController.instance.inGameData.platformsToBeDestroyed.Clear();
         die(4, 27);
         Assert.Equal("Not enough eggots", reviveText("Revive"));
         Assert.False(get<Button>("UI/Revive").interactable);

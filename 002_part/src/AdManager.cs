@@ -52,9 +52,17 @@ public class AdManager : MonoBehaviour
                 Debug.Log("Ad Finished. Rewarding player...");
                 break;
             case ShowResult.Skipped:
+                if (onResultSkipped != null)
+                {
+                    onResultSkipped();
+                }
                 Debug.Log("Ad skipped. Son, I am dissapointed in you");
                 break;
             case ShowResult.Failed:
+                if (onResultFailed != null)
+                {
+                    onResultFailed();
+                }
                 Debug.Log("I swear this has never happened to me before");
                 break;
         }

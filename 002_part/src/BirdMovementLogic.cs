@@ -198,6 +198,7 @@ public class BirdMovementLogic : MonoBehaviour
                 {
                     if (Vector2.Dot(Vector2.up, bird.transform.up) > SidewaysSensitivity)
                     {
+                        SideCollidedObject = null;
                         return;
                     }
                     SideCollidedObject = ray.collider.gameObject;

@@ -16,6 +16,7 @@ public class Hold : GameSprite
     {
         base.Start();
 
+        action -= slowBlink;
         action += slowBlink;
     }
 

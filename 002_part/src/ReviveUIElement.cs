@@ -72,7 +72,7 @@ public class ReviveUIElement : UIElement {
             button.interactable = false;
             updateText("Revive (5 eggots)", "ReviveText");
         }
-        else if (DataController.instance.inGameData.platformsToBeDestroyed.Count > 0)
+        else if (DataController.instance.inGameData.platformsToBeDestroyed.Count > 0 && DataController.instance.savedData.coins >= DataController.instance.inGameData.reviveCost)
         {            
             if (DataController.instance.inGameData.platformsToBeDestroyed.Peek().tag == "StartPlatform")
             {

@@ -60,6 +60,7 @@ public class ShootGenerator : PhysicsObjectGenerator
     public void disable()
     {
         StopCoroutine(drop());
+        dropStuffFlag = true;
         gameObject.SetActive(false);
     }
 }

@@ -14,6 +14,7 @@ public class Tap : GameSprite {
 	protected override void Start () {
         base.Start();
 
+        action -= blink;
         action += blink;
 	}
 

@@ -60,8 +60,8 @@ public class TextTutorialGenerator : TextGenerator
     IEnumerator spawnTapEnum()
     {
         fixedPosOffsets[0].x *= -1;
-        pos = transform.position + fixedPosOffsets[0] + new Vector3(UnityEngine.Random.Range(-1, 1),
-            UnityEngine.Random.Range(-1, 1), fixedPosOffsets[0].z);
+        pos = transform.position + fixedPosOffsets[0] + new Vector3(UnityEngine.Random.Range(-1, 2),
+            UnityEngine.Random.Range(-1, 2), 0);
         rot = tutorialTexts[0].transform.rotation;
         if (fixedPosOffsets[0].x < 0)
         {

@@ -48,7 +48,7 @@ public class birdKeyboard2 : MonoBehaviour
 
     private IEnumerator OnCollisionExit2D(Collision2D collision)
     {
-        semaphore = true;
+        semaphore = false;
         yield return new WaitForSeconds(2f);
         isGrounded = (semaphore && collision.gameObject.name == "ground");
     }
