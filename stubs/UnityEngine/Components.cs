@@ -28,7 +28,7 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length { get; internal set; }
+        internal float length { get; set; }
         public static AudioClip Create(string name, float length) { return new AudioClip { name = name, length = length }; }
     }
 
