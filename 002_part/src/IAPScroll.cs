@@ -11,9 +11,9 @@ public class IAPScroll : UIElement
     {
         base.Start();
         uiCanvas = GameObject.Find("IAPUI");
-        rectTransform.anchoredPosition = new Vector2(0, -uiCanvas.gameObject.GetComponent<RectTransform>().rect.height);
+        rectTransform.anchoredPosition = new Vector2(0, -uiCanvas.GetComponent<RectTransform>().rect.height);
         moveUpTweenEndValue = new Vector2(0, 0);
-        moveDownTweenEndValue = new Vector2(0, -uiCanvas.gameObject.GetComponent<RectTransform>().rect.height);
+        moveDownTweenEndValue = new Vector2(0, -uiCanvas.GetComponent<RectTransform>().rect.height);
         moveUpUIElement();
     }
 

@@ -63,7 +63,7 @@ public class Option : UIElement
     public void updateBirdIndex(int idx)
     {
         birdIndex = idx;
-        BuyEgg buyEgg = eggPrice.gameObject.GetComponent<BuyEgg>();
+        BuyEgg buyEgg = eggPrice.GetComponent<BuyEgg>();
         buyEgg.birdIndex = idx;
     }
 

@@ -51,7 +51,6 @@ namespace UnityEngine
         [NonSerialized] internal bool dontDestroy;
         [NonSerialized] internal bool active = true;
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
 
