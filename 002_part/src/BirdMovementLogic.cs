@@ -101,22 +101,22 @@ public class BirdMovementLogic : MonoBehaviour
     {
         if (transform.rotation.eulerAngles.z > UpsideDownLowerLimit && transform.rotation.eulerAngles.z < UpsideDownUpperLimit)
         {
-            float xy = UPSIDEDOWNFLAPSTRENGTH;
+            float strength = UPSIDEDOWNFLAPSTRENGTH;
             if (rb != null)
             {
-                rb.AddRelativeForce(transform.up * xy, ForceMode2D.Impulse);
-                rb.AddTorque(-xy * xy, ForceMode2D.Impulse);
+                rb.AddRelativeForce(transform.up * strength, ForceMode2D.Impulse);
+                rb.AddTorque(-strength * strength, ForceMode2D.Impulse);
             }
 
         }
         else
         {
-            float xy = NORMALFLAPSTRENGTH;
+            float strength = NORMALFLAPSTRENGTH;
             if (rb != null)
             {
-                rb.AddRelativeForce(Vector3.up * xy * (1 - ForceDistributionX), ForceMode2D.Impulse);
-                rb.AddRelativeForce(Vector3.right * xy * ForceDistributionX, ForceMode2D.Impulse);
-                rb.AddTorque(-xy * Torque, ForceMode2D.Impulse);
+                rb.AddRelativeForce(Vector3.up * strength * (1 - ForceDistributionX), ForceMode2D.Impulse);
+                rb.AddRelativeForce(Vector3.right * strength * ForceDistributionX, ForceMode2D.Impulse);
+                rb.AddTorque(-strength * Torque, ForceMode2D.Impulse);
             }
         }
     }
@@ -124,40 +124,40 @@ public class BirdMovementLogic : MonoBehaviour
     {
         if (transform.rotation.eulerAngles.z > UpsideDownLowerLimit && transform.rotation.eulerAngles.z < UpsideDownUpperLimit)
         {
-            float xy = UPSIDEDOWNFLAPSTRENGTH;
+            float strength = UPSIDEDOWNFLAPSTRENGTH;
             if (rb != null)
             {
-                rb.AddRelativeForce(transform.up * xy, ForceMode2D.Impulse);
-                rb.AddTorque(xy * xy, ForceMode2D.Impulse);
+                rb.AddRelativeForce(transform.up * strength, ForceMode2D.Impulse);
+                rb.AddTorque(strength * strength, ForceMode2D.Impulse);
             }
         }
         else
         {
-            float xy = NORMALFLAPSTRENGTH;
+            float strength = NORMALFLAPSTRENGTH;
             if (rb != null)
             {
-                rb.AddRelativeForce(Vector3.up * xy * (1 - ForceDistributionX), ForceMode2D.Impulse);
-                rb.AddRelativeForce(-Vector3.right * xy * ForceDistributionX, ForceMode2D.Impulse);
-                rb.AddTorque(xy * Torque, ForceMode2D.Impulse);
+                rb.AddRelativeForce(Vector3.up * strength * (1 - ForceDistributionX), ForceMode2D.Impulse);
+                rb.AddRelativeForce(-Vector3.right * strength * ForceDistributionX, ForceMode2D.Impulse);
+                rb.AddTorque(strength * Torque, ForceMode2D.Impulse);
             }
         }
     }
     public virtual void SideFlapLeft()
     {
-        float xy = SIDEFLAPSTRENGTH;
+        float strength = SIDEFLAPSTRENGTH;
         if (rb != null)
         {
-            rb.AddRelativeForce(transform.up * -xy, ForceMode2D.Impulse);
-            rb.AddTorque(-xy * SidewaysTorque, ForceMode2D.Impulse);
+            rb.AddRelativeForce(transform.up * -strength, ForceMode2D.Impulse);
+            rb.AddTorque(-strength * SidewaysTorque, ForceMode2D.Impulse);
         }
     }
     public virtual void SideFlapRight()
     {
-        float xy = SIDEFLAPSTRENGTH;
+        float strength = SIDEFLAPSTRENGTH;
         if (rb != null)
         {
-            rb.AddRelativeForce(transform.up * -xy, ForceMode2D.Impulse);
-            rb.AddTorque(xy * SidewaysTorque, ForceMode2D.Impulse);
+            rb.AddRelativeForce(transform.up * -strength, ForceMode2D.Impulse);
+            rb.AddTorque(strength * SidewaysTorque, ForceMode2D.Impulse);
         }
     }
     protected void swapWingCheck()
@@ -189,8 +189,8 @@ public class BirdMovementLogic : MonoBehaviour
     {
         if (e.raycastHits2D.Length > 0)
         {
-            var sortedRay = e.raycastHits2D.Where(ray => !ray.collider.gameObject.GetInstanceID().Equals(gameObject.GetInstanceID()));
-            foreach (RaycastHit2D ray in sortedRay)
+            var collidedObjs = e.raycastHits2D.Where(ray => !ray.collider.gameObject.GetInstanceID().Equals(gameObject.GetInstanceID()));
+            foreach (RaycastHit2D ray in collidedObjs)
             {
                 // if hit object is trunk or platform.
                 if (ray.collider.gameObject.layer.Equals(LayerMask.NameToLayer("Trunk")) ||

@@ -9,27 +9,27 @@ public class BirdSounds : MonoBehaviour {
     }
 
     void OnEnable(){
-        MobileInput.onMobileLeftSideClickFixedUpdate += playChippingSound;
-        MobileInput.onMobileRightSideClickFixedUpdate += playChippingSound;
+        MobileInput.onMobileLeftSideClickFixedUpdate += playChirpingSound;
+        MobileInput.onMobileRightSideClickFixedUpdate += playChirpingSound;
 
-        KeyboardInput.onKeyboardLeftSideClickFixedUpdate += playChippingSound;
-        KeyboardInput.onKeyboardRightSideClickFixedUpdate += playChippingSound;
+        KeyboardInput.onKeyboardLeftSideClickFixedUpdate += playChirpingSound;
+        KeyboardInput.onKeyboardRightSideClickFixedUpdate += playChirpingSound;
     }
     void OnDisable(){
-        MobileInput.onMobileLeftSideClickFixedUpdate -= playChippingSound;
-        MobileInput.onMobileRightSideClickFixedUpdate -= playChippingSound;
+        MobileInput.onMobileLeftSideClickFixedUpdate -= playChirpingSound;
+        MobileInput.onMobileRightSideClickFixedUpdate -= playChirpingSound;
 
-        KeyboardInput.onKeyboardLeftSideClickFixedUpdate -= playChippingSound;
-        KeyboardInput.onKeyboardRightSideClickFixedUpdate -= playChippingSound;
+        KeyboardInput.onKeyboardLeftSideClickFixedUpdate -= playChirpingSound;
+        KeyboardInput.onKeyboardRightSideClickFixedUpdate -= playChirpingSound;
     }
     void OnDestroy(){
-        MobileInput.onMobileLeftSideClickFixedUpdate -= playChippingSound;
-        MobileInput.onMobileRightSideClickFixedUpdate -= playChippingSound;
+        MobileInput.onMobileLeftSideClickFixedUpdate -= playChirpingSound;
+        MobileInput.onMobileRightSideClickFixedUpdate -= playChirpingSound;
 
-        KeyboardInput.onKeyboardLeftSideClickFixedUpdate -= playChippingSound;
-        KeyboardInput.onKeyboardRightSideClickFixedUpdate -= playChippingSound;
+        KeyboardInput.onKeyboardLeftSideClickFixedUpdate -= playChirpingSound;
+        KeyboardInput.onKeyboardRightSideClickFixedUpdate -= playChirpingSound;
     }
-    void playChippingSound(Touch touch){
+    void playChirpingSound(Touch touch){
         if(touch.phase == TouchPhase.Began){
             selectRandomAudioClip();
             if(!chirpingAudioSource.isPlaying){
@@ -37,7 +37,7 @@ public class BirdSounds : MonoBehaviour {
             }
         }
     }
-    void playChippingSound(bool isUp, bool isDown, bool isHeld){
+    void playChirpingSound(bool isUp, bool isDown, bool isHeld){
         if(Input.GetKeyDown(KeyCode.A) || Input.GetKeyDown(KeyCode.D)){
             selectRandomAudioClip();
             if(!chirpingAudioSource.isPlaying){

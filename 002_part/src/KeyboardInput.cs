@@ -34,7 +34,7 @@ public class KeyboardInput : MonoBehaviour
     /// </summary>
     void FixedUpdate() {
         keyboardLeftSideClickFixedUpdate();
-        keyboardRightSideClickFixUpdate();
+        keyboardRightSideClickFixedUpdate();
     }
 
     void keyboardLeftSideClickUpdate() {
@@ -55,7 +55,7 @@ public class KeyboardInput : MonoBehaviour
         }
     }
 
-    void keyboardRightSideClickFixUpdate() {
+    void keyboardRightSideClickFixedUpdate() {
         if(onKeyboardRightSideClickFixedUpdate != null) {
             onKeyboardRightSideClickFixedUpdate(Input.GetKeyUp(keyboardRight), Input.GetKeyDown(keyboardRight), Input.GetKey(keyboardRight));
         }

@@ -59,9 +59,9 @@ public class ManagerController : MonoBehaviour
     }
 
     private void enablePlayBGM() {
-        GameObject bgmAudioSource = null;
-        if (childManagers.TryGetValue("BGM", out bgmAudioSource)) {
-            AudioSource bgm = bgmAudioSource.GetComponent<AudioSource>();
+        GameObject bgmObject = null;
+        if (childManagers.TryGetValue("BGM", out bgmObject)) {
+            AudioSource bgm = bgmObject.GetComponent<AudioSource>();
             bgm.clip = playBGM;
             bgm.Play();
             bgm.loop = true;

@@ -105,11 +105,11 @@ public class TextTutorialGenerator : TextGenerator
     {
         if (e.raycastHits2D.Length > 0)
         {
-            IEnumerable<RaycastHit2D> ts = e.raycastHits2D.Where(ray =>
+            IEnumerable<RaycastHit2D> collidedObjs = e.raycastHits2D.Where(ray =>
             {
                 return !ray.collider.gameObject.GetInstanceID().Equals(gameObject.GetInstanceID());
             });
-            foreach (RaycastHit2D ray in ts)
+            foreach (RaycastHit2D ray in collidedObjs)
             {
                 if (ray.collider != null && !isSpawned[0])
                 {

@@ -159,8 +159,8 @@ public class UIElement : MonoBehaviour
         }
     }
 
-    public void toggleActive(bool boolean)
+    public void toggleActive(bool active)
     {
-        this.gameObject.SetActive(boolean);
+        this.gameObject.SetActive(active);
     }
 }

@@ -20,9 +20,9 @@ public class BaseCamera : MonoBehaviour
         cam = GetComponent<Camera>();
         screenRatio = (float)Screen.width / (float)Screen.height;
         targetRatio = (float)targetWidthRatio / (float)targetHeightRatio;
-        float cameraSizeMuliplier = screenRatio / targetRatio;
-        worldSpaceLeftBounds = -cam.orthographicSize * cameraSizeMuliplier - boundsOffset;
-        worldSpaceRightBounds = cam.orthographicSize * cameraSizeMuliplier + boundsOffset;
+        float cameraSizeMultiplier = screenRatio / targetRatio;
+        worldSpaceLeftBounds = -cam.orthographicSize * cameraSizeMultiplier - boundsOffset;
+        worldSpaceRightBounds = cam.orthographicSize * cameraSizeMultiplier + boundsOffset;
     }
     protected virtual void Update()
     {
@@ -80,9 +80,9 @@ public class cameraCtrl : MonoBehaviour
         cam = GetComponent<Camera>();
         screenRatio = (float)Screen.width / (float)Screen.height;
         targetRatio = (float)targetWidthRatio / (float)targetHeightRatio;
-        float cameraSizeMuliplier = screenRatio / targetRatio;
-        worldSpaceLeftBounds = -cam.orthographicSize * cameraSizeMuliplier - boundsOffset;
-        worldSpaceRightBounds = cam.orthographicSize * cameraSizeMuliplier + boundsOffset;
+        float cameraSizeMultiplier = screenRatio / targetRatio;
+        worldSpaceLeftBounds = -cam.orthographicSize * cameraSizeMultiplier - boundsOffset;
+        worldSpaceRightBounds = cam.orthographicSize * cameraSizeMultiplier + boundsOffset;
         Debug.Log("Screen width: " + Screen.width);
         Debug.Log("Screen height: " + Screen.height);
         Debug.Log("orthographic size: " + cam.orthographicSize);
