@@ -60,13 +60,13 @@ public class NewPlatformGenerator : MonoBehaviour
             }
             if (DataController.instance.inGameData.platformsToBeDestroyed.Count > maxPlatformsToBeDestroyed)
             {
-                GameObject tempPlatform = DataController.instance.inGameData.platformsToBeDestroyed.Dequeue();
-                if (tempPlatform.tag != "StartPlatform")
+                GameObject destroyedPlatform = DataController.instance.inGameData.platformsToBeDestroyed.Dequeue();
+                if (destroyedPlatform.tag != "StartPlatform")
                 {
-                    platformRegenerateStartSpawnY += tempPlatform.GetComponent<RectTransform>().rect.height;
+                    platformRegenerateStartSpawnY += destroyedPlatform.GetComponent<RectTransform>().rect.height;
                     DataController.instance.inGameData.platformsToBeDestroyedIndex.RemoveFirst();
                 }
-                Destroy(tempPlatform);
+                Destroy(destroyedPlatform);
             }
         }
         addNewPlatforms();
@@ -101,8 +101,7 @@ public class NewPlatformGenerator : MonoBehaviour
         {
             indexList.AddLast(index);
         }
-        GameObject generatedPlatform = Instantiate(platformPrefabArray[index]);
-        return generatedPlatform;
+        return Instantiate(platformPrefabArray[index]);
     }
 
     private void positionPlatform(ref GameObject platform, Queue<GameObject> queue)

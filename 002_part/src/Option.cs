@@ -100,10 +100,8 @@ public class Option : UIElement
 
     public void buy()
     {
-        Lock tempLock = locked.GetComponent<Lock>();
-        BuyEgg tempEggPrice = eggPrice.GetComponent<BuyEgg>();
-        tempLock.buy();
-        tempEggPrice.buy();
+        locked.GetComponent<Lock>().buy();
+        eggPrice.GetComponent<BuyEgg>().buy();
         DataController.instance.SavePlayerPrefs();
         button.image.color = new Color(button.image.color.r, button.image.color.g, button.image.color.b, 0.9f);
         endBuy();

@@ -29,8 +29,7 @@ public class PhysicsObjectGenerator : MonoBehaviour
 
     public virtual void spawn()
     {
-        Vector3 position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-        GameObject newObj = Instantiate(objectToSpawn, position, transform.rotation);
+        GameObject newObj = Instantiate(objectToSpawn, transform.position, transform.rotation);
         newObj.transform.RotateAround(newObj.transform.position, Vector3.forward, angle);
         newObj.transform.parent = null;
         Rigidbody2D rb = newObj.GetComponent<Rigidbody2D>();

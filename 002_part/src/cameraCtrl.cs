@@ -18,8 +18,8 @@ public class BaseCamera : MonoBehaviour
     protected virtual void Start()
     {
         cam = GetComponent<Camera>();
-        screenRatio = (float)Screen.width / (float)Screen.height;
-        targetRatio = (float)targetWidthRatio / (float)targetHeightRatio;
+        screenRatio = (float)Screen.width / Screen.height;
+        targetRatio = targetWidthRatio / targetHeightRatio;
         float cameraSizeMultiplier = screenRatio / targetRatio;
         worldSpaceLeftBounds = -cam.orthographicSize * cameraSizeMultiplier - boundsOffset;
         worldSpaceRightBounds = cam.orthographicSize * cameraSizeMultiplier + boundsOffset;
@@ -78,8 +78,8 @@ public class cameraCtrl : MonoBehaviour
     void Start()
     {
         cam = GetComponent<Camera>();
-        screenRatio = (float)Screen.width / (float)Screen.height;
-        targetRatio = (float)targetWidthRatio / (float)targetHeightRatio;
+        screenRatio = (float)Screen.width / Screen.height;
+        targetRatio = targetWidthRatio / targetHeightRatio;
         float cameraSizeMultiplier = screenRatio / targetRatio;
         worldSpaceLeftBounds = -cam.orthographicSize * cameraSizeMultiplier - boundsOffset;
         worldSpaceRightBounds = cam.orthographicSize * cameraSizeMultiplier + boundsOffset;
